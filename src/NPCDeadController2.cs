@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Follows the same kill-and-respawn flow as NPCDeadController. Here each kill subtracts 20 from
-/// both the meter and HP, the drain does not wait on LearningController, and finishing all eight
+/// Follows the same kill-and-respawn flow as NPCDeadController. Here each kill adds 20 to the meter
+/// and subtracts 20 from HP, the drain does not wait on LearningController, and finishing all eight
 /// enemies loads scene 3.
 /// </summary>
 public class NPCDeadController2 : MonoBehaviour
@@ -60,7 +60,7 @@ public class NPCDeadController2 : MonoBehaviour
 
     private float _currenMindeValue = 10;
     /// <summary>
-    /// Despite the name, this value is subtracted. With 16 kills, HP goes from 320 to 320 − 16×20 =
+    /// Added to the meter and subtracted from HP. With 16 kills, HP goes from 320 to 320 − 16×20 =
     /// 0.
     /// </summary>
     private float _plusAfterKill = 20;
@@ -114,8 +114,7 @@ public class NPCDeadController2 : MonoBehaviour
             _mindeText.text = _currenMindeValue.ToString("F0");
         }
 
-        // The zero check only ends the drain. Kills can still push the meter below 0, because
-        // nothing clamps the value after a kill.
+        // The zero check ends the drain.
         if (_currenMindeValue <= 0 && _startMinusMindeValue)
         {
             StartFadeOut = true;
@@ -136,9 +135,7 @@ public class NPCDeadController2 : MonoBehaviour
             _NPCDeadBool = true;
             _startTimer = true;
             _1deads++;
-            // Reduces the meter immediately. Starting from 10, the first kill takes it to −10
-            // unless the Slider's minimum limits the displayed value.
-            _currenMindeValue -= _plusAfterKill;
+            _currenMindeValue += _plusAfterKill;
             _minde.value = _currenMindeValue;
             _mindeText.text = _currenMindeValue.ToString();
             _currentHp -= _plusAfterKill;
@@ -153,7 +150,7 @@ public class NPCDeadController2 : MonoBehaviour
             _NPC12DeadBool = true;
             _startTimer = true;
             _2deads++;
-            _currenMindeValue -= _plusAfterKill;
+            _currenMindeValue += _plusAfterKill;
             _minde.value = _currenMindeValue;
             _mindeText.text = _currenMindeValue.ToString();
             _currentHp -= _plusAfterKill;
@@ -168,7 +165,7 @@ public class NPCDeadController2 : MonoBehaviour
             _NPC2DeadBool = true;
             _startTimer = true;
             _3deads++;
-            _currenMindeValue -= _plusAfterKill;
+            _currenMindeValue += _plusAfterKill;
             _minde.value = _currenMindeValue;
             _mindeText.text = _currenMindeValue.ToString();
             _currentHp -= _plusAfterKill;
@@ -183,7 +180,7 @@ public class NPCDeadController2 : MonoBehaviour
             _NPC22DeadBool = true;
             _startTimer = true;
             _4deads++;
-            _currenMindeValue -= _plusAfterKill;
+            _currenMindeValue += _plusAfterKill;
             _minde.value = _currenMindeValue;
             _mindeText.text = _currenMindeValue.ToString();
             _currentHp -= _plusAfterKill;
@@ -198,7 +195,7 @@ public class NPCDeadController2 : MonoBehaviour
             _NPC3DeadBool = true;
             _startTimer = true;
             _5deads++;
-            _currenMindeValue -= _plusAfterKill;
+            _currenMindeValue += _plusAfterKill;
             _minde.value = _currenMindeValue;
             _mindeText.text = _currenMindeValue.ToString();
             _currentHp -= _plusAfterKill;
@@ -213,7 +210,7 @@ public class NPCDeadController2 : MonoBehaviour
             _NPC32DeadBool = true;
             _startTimer = true;
             _6deads++;
-            _currenMindeValue -= _plusAfterKill;
+            _currenMindeValue += _plusAfterKill;
             _minde.value = _currenMindeValue;
             _mindeText.text = _currenMindeValue.ToString();
             _currentHp -= _plusAfterKill;
@@ -228,7 +225,7 @@ public class NPCDeadController2 : MonoBehaviour
             _NPC4DeadBool = true;
             _startTimer = true;
             _7deads++;
-            _currenMindeValue -= _plusAfterKill;
+            _currenMindeValue += _plusAfterKill;
             _minde.value = _currenMindeValue;
             _mindeText.text = _currenMindeValue.ToString();
             _currentHp -= _plusAfterKill;
@@ -243,7 +240,7 @@ public class NPCDeadController2 : MonoBehaviour
             _NPC42DeadBool = true;
             _startTimer = true;
             _8deads++;
-            _currenMindeValue -= _plusAfterKill;
+            _currenMindeValue += _plusAfterKill;
             _minde.value = _currenMindeValue;
             _mindeText.text = _currenMindeValue.ToString();
             _currentHp -= _plusAfterKill;

@@ -20,14 +20,15 @@ public class SettingsController2 : MonoBehaviour
 
     }
     /// <summary>
-    /// Continue leaves player2DMove.IsPaused as it is, so only the Escape path unpauses; Update
-    /// then resets _inMenu from _opened.
+    /// Continue unpauses player2DMove as the Escape path does; Update then resets _inMenu from
+    /// _opened.
     /// </summary>
     public void Continue()
     {
         _menu.SetActive(false);
         _opened = false;
         LockCursor();
+        player2DMove.IsPaused = false;
     }
     public void MainMenu()
     {
