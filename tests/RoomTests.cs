@@ -18,6 +18,15 @@ public class RoomTests
     }
 
     [Fact]
+    public void MistypedCommandsPrintAnErrorAndPlayGoesOn()
+    {
+        var play = new Play(0, "jump", "enter Nobody Music", "button StartGame");
+        Assert.Contains("error: unknown command jump", play.Output);
+        Assert.Contains("error: unknown object Nobody", play.Output);
+        Assert.Equal(1, Engine.Scene);
+    }
+
+    [Fact]
     public void RoomFadesInAndMonologuesFollowEachOther()
     {
         var play = new Play(1, "wait 1");
