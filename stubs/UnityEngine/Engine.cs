@@ -99,7 +99,7 @@ namespace UnityEngine
 
         public static bool Collide(GameObject a, GameObject b)
         {
-            if (!a.activeInHierarchy || !b.activeInHierarchy || a.GetComponent<Collider2D>() == null || b.GetComponent<Collider2D>() == null) return false;
+            if (!a.activeInHierarchy || !b.activeInHierarchy || !BothCarry<Collider2D>(a, b)) return false;
             SendTo(a, "OnCollisionEnter2D", new Collision2D(b));
             SendTo(b, "OnCollisionEnter2D", new Collision2D(a));
             return true;
@@ -107,8 +107,12 @@ namespace UnityEngine
 
         private static bool CanTouch(GameObject a, GameObject b)
         {
-            return a.GetComponent<Collider2D>() != null && b.GetComponent<Collider2D>() != null
-                || a.GetComponent<Collider>() != null && b.GetComponent<Collider>() != null;
+            return BothCarry<Collider2D>(a, b) || BothCarry<Collider>(a, b);
+        }
+
+        private static bool BothCarry<T>(GameObject a, GameObject b)
+        {
+            return a.GetComponent<T>() != null && b.GetComponent<T>() != null;
         }
 
         private static int IndexOf(GameObject a, GameObject b)
@@ -124,7 +128,7 @@ namespace UnityEngine
 
         private static void SendPair(GameObject a, GameObject b, string message)
         {
-            if (a.GetComponent<Collider2D>() != null && b.GetComponent<Collider2D>() != null)
+            if (BothCarry<Collider2D>(a, b))
             {
                 SendTo(a, message + "2D", b.GetComponent<Collider2D>());
                 SendTo(b, message + "2D", a.GetComponent<Collider2D>());
