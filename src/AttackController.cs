@@ -337,6 +337,7 @@ public class AttackController : MonoBehaviour
             _timer = 0;
             player2DMove.IsPaused = false;
             _killNPCWithEffectBool = false;
+            _stopKillNPCBool = false;
             _NPCDead = false;
         }
 

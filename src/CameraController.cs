@@ -15,7 +15,7 @@ public class CameraController : MonoBehaviour
     void Start()
     {
         Cursor.lockState = CursorLockMode.Locked;
-        yRotation = transform.eulerAngles.y; 
+        yRotation = Mathf.DeltaAngle(0f, transform.eulerAngles.y); 
     }
 
     void Update()
@@ -49,8 +49,8 @@ public class CameraController : MonoBehaviour
         float minHorizontal = -80f; 
         float maxHorizontal = 80f;  
 
-        // Yaw stays within ±80 degrees. A starting eulerAngles.y above 180 (for example 270) is
-        // clamped straight to 80.
+        // Yaw stays within ±80 degrees. A starting heading above 180 (for example 270) counts as
+        // negative (-90), so it is clamped to the nearer limit, -80.
         yRotation = Mathf.Clamp(yRotation, minHorizontal, maxHorizontal);
         transform.rotation = Quaternion.Euler(0f, yRotation, 0f);
     }

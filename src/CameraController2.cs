@@ -11,7 +11,7 @@ public class CameraController2 : MonoBehaviour
     void Start()
     {
         Cursor.lockState = CursorLockMode.Locked;
-        yRotation = transform.eulerAngles.y; 
+        yRotation = Mathf.DeltaAngle(0f, transform.eulerAngles.y); 
     }
 
     void Update()
@@ -44,8 +44,8 @@ public class CameraController2 : MonoBehaviour
         float minHorizontal = -80f;
         float maxHorizontal = 80f;
         
-        // The absolute clamped yaw replaces the Rotate above. eulerAngles values of 0–360 mean any
-        // start heading above 80 is clamped to 80.
+        // The absolute clamped yaw replaces the Rotate above. Start reads the heading as -180..180,
+        // so a start heading of 270 is clamped to -80, the nearer limit.
         yRotation = Mathf.Clamp(yRotation, minHorizontal, maxHorizontal);
         transform.rotation = Quaternion.Euler(0f, yRotation, 0f);
     }

@@ -76,8 +76,8 @@ public class CameraFollowWithLimits : MonoBehaviour
         float maxCamY = maxY - halfHeight;
 
         // 3. Защита: если уровень уже камеры - фиксируем камеру по центру
-        if (minCamX > maxCamX) minCamX = maxCamX;
-        if (minCamY > maxCamY) minCamY = maxCamY;
+        if (minCamX > maxCamX) minCamX = maxCamX = (minX + maxX) / 2f;
+        if (minCamY > maxCamY) minCamY = maxCamY = (minY + maxY) / 2f;
 
         // 4. Жёстко ограничиваем позицию игрока границами камеры
         float camX = Mathf.Clamp(targetX, minCamX, maxCamX);

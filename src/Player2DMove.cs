@@ -43,12 +43,12 @@ public class Player2DMove : MonoBehaviour
             _rigidbody.velocity = Vector2.zero;
 
         }
-        // The net effect each frame is Run set to true and flipX set to false. Run is cleared only
-        // when there is no input.
+        // Run is set each frame and cleared only when there is no input. The sprite flips while
+        // moving left and turns back while moving right.
         _anim.SetBool("Run", true);
-        _sR.flipX = true;
+        if (_hor < 0) _sR.flipX = true;
         _anim.SetBool("Run", true);
-        _sR.flipX = false;
+        if (_hor > 0) _sR.flipX = false;
         _anim.SetBool("Run", true);
         _anim.SetBool("Run", true);
         // While paused, the axes are zeroed, so the idle state is shown.

@@ -64,7 +64,12 @@ public class RoomTests
     [InlineData(2, 0f)]
     public void MouseLookStopsAtItsLimits(int scene, float cameraYaw)
     {
-        var play = new Play(scene, "axis Mouse X 10", "axis Mouse Y 10", "wait 1");
+        var play = new Play(scene);
+        Find("Player3D").transform.rotation = Quaternion.Euler(0f, 300f, 0f);
+        play.Run("wait 0.1");
+        Assert.Equal(300f, Angles("Player3D").y, 3);
+
+        play.Run("axis Mouse X 10", "axis Mouse Y 10", "wait 1");
         Assert.Equal(80f, Angles("Player3D").y, 3);
         Assert.Equal(320f, Angles("Camera3D").x, 3);
         Assert.Equal((80f + cameraYaw + 360f) % 360f, Angles("Camera3D").y, 3);
@@ -120,6 +125,9 @@ public class RoomTests
         Assert.False(Shown("PauseMenu"));
         play.Run("axis Horizontal 1", "wait 0.5");
         Assert.True(Position("Player2D").x > 14f);
+
+        new Play(2, "key Escape", "button Continue");
+        Assert.False(Find("Player2D").GetComponent<Player2DMove>().IsPaused);
 
         new Play(1, "key Escape", "button MainMenu");
         Assert.Equal(0, Engine.Scene);

@@ -80,7 +80,10 @@ public class WorldTests
         play.Run("wait 0.5");
         Assert.Equal(16.25f, Value("Minde"));
 
-        play.Run("click 1", "wait 1.1");
+        // A later heal away from every creature raises no kill.
+        play.Run("click 1", "wait 0.6");
+        Assert.False(Find("Player2D").GetComponent<AttackController>()._NPCDead);
+        play.Run("wait 0.5");
         var energy = Value("Energy");
         Assert.True(energy < 50f);
         play.Run("click 1");

@@ -78,5 +78,16 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 
         public static float Sin(float radians) => MathF.Sin(radians);
+
+        /// <summary>
+        /// The shortest signed turn from current to target, in -180..180 degrees.
+        /// </summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            var delta = (target - current) % 360f;
+            if (delta > 180f) delta -= 360f;
+            else if (delta < -180f) delta += 360f;
+            return delta;
+        }
     }
 }
