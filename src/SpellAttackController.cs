@@ -166,14 +166,14 @@ public class SpellAttackController : MonoBehaviour
     /// </summary>
     private void AttackEnergy()
     {
-        if (attackController._currentAttackEnergy > 0 && attackController._currentAttackEnergy >= 75)
+        if (attackController._currentAttackEnergy > 0 && attackController._currentAttackEnergy >= _attackSpellMinus)
         {
             attackController._currentAttackEnergy -= _attackSpellMinus;
             _attackEnergy.value = attackController._currentAttackEnergy;
             _attackEnergyText.text = attackController._currentAttackEnergy.ToString("F0");
             _attackEnergyBool = true;
         }
-        else if (attackController._currentAttackEnergy <= 0 && attackController._currentAttackEnergy < 75)
+        else if (attackController._currentAttackEnergy <= 0 && attackController._currentAttackEnergy < _attackSpellMinus)
         {
             _attackEnergyBool = false;
             attackController._currentAttackEnergy = 0f;
@@ -182,15 +182,15 @@ public class SpellAttackController : MonoBehaviour
         }
     }
     /// <summary>
-    /// The 75 threshold matches _attackSpellMinus, so a cast always leaves energy at 0 or above.
+    /// The threshold is _attackSpellMinus, so a cast always leaves energy at 0 or above.
     /// </summary>
     private void RecoveryAttackEnergy()
     {
-        if (attackController._currentAttackEnergy >= 75)
+        if (attackController._currentAttackEnergy >= _attackSpellMinus)
         {
             _attackEnergyBool = true;
         }
-        else if (attackController._currentAttackEnergy < 75)
+        else if (attackController._currentAttackEnergy < _attackSpellMinus)
         {
             _attackEnergyBool = false;
         }
