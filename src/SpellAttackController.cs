@@ -10,8 +10,8 @@ using TMPro;
 public class SpellAttackController : MonoBehaviour
 {
     private float _castTimer = .9f;
-    private float _killNPCSpellTimer = 2f;
-    private float _killNPCSpellTimer2 = 1.5f;
+    private float _endCastTimer = 2f;
+    private float _killNPCSpellTimer = 1.5f;
     private float _attackSpellMinus = 75f;
     private float _recoveryAttackEnergy = 5f;
 
@@ -72,7 +72,7 @@ public class SpellAttackController : MonoBehaviour
             AttackEnergy();
         }
         // _stopCastBool ensures this runs once per cast. _stopSpellNPCBool blocks a new cast until
-        // the reset at _killNPCSpellTimer.
+        // the reset at _endCastTimer.
         if (_timer >= _castTimer && _stopCastBool)
         {
             _spell.transform.position = _attackPosition.transform.position;
@@ -85,14 +85,14 @@ public class SpellAttackController : MonoBehaviour
         if (_inNPCSpellBool == true || _inNPCSpellBool12 == true || _inNPCSpellBool2 == true || _inNPCSpellBool22 == true ||
             _inNPCSpellBool3 == true || _inNPCSpellBool32 == true || _inNPCSpellBool4 == true || _inNPCSpellBool42 == true)
         {
-            if (_timer >= _killNPCSpellTimer2 && _stopSpellNPCBool == true)
+            if (_timer >= _killNPCSpellTimer && _stopSpellNPCBool == true)
             {
                 attackController._NPCDead = true;
             }
         }
         // Ends the cast. _timer goes back to 0 and stops, because the next cast measures from
         // zero. _NPCDead is cleared in the same frame.
-        if (_timer >= _killNPCSpellTimer && _stopSpellNPCBool == true)
+        if (_timer >= _endCastTimer && _stopSpellNPCBool == true)
         {
             _anim.SetBool("Cast", false);
             _animSpell.SetBool("Spell", false);
